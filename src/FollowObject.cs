@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class FollowObject : MonoBehaviour
+{
+	public Transform target;
+	public float speed;
+	public Vector3 offset;
+	private Vector3 newPos;
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		if (target != null)
+		{
+			newPos = target.position + offset;
+			// Lerp with speed * deltaTime gives frame-rate-dependent easing; a factor of 1 or more
+			// snaps straight to the target.
+			base.transform.position = Vector3.Lerp(base.transform.position, newPos, speed * Time.deltaTime);
+		}
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// Raycasts down for several ground layers and, on the player, parents it to a moving platform it
+/// stands on.
+/// </summary>
+public class GroundChecker : MonoBehaviour
+{
+	public LayerMask tagToCheck;
+	public LayerMask platformLayer;
+	public LayerMask breakableLayer;
+	public LayerMask diggableLayer;
+	public LayerMask pushableLayer;
+	public bool isGrounded;
+	public float distance;
+
+	private void Update()
+	{
+		isGrounded = IsGrounded();
+	}
+
+	private bool IsGrounded()
+	{
+		Vector2 origin = base.transform.position;
+		Vector2 down = Vector2.down;
+		// Separate casts per mask let platform hits be told apart; each finds only the first hit
+		// within distance.
+		RaycastHit2D raycastHit2D = Physics2D.Raycast(origin, down, distance, tagToCheck);
+		RaycastHit2D raycastHit2D2 = Physics2D.Raycast(origin, down, distance, platformLayer);
+		RaycastHit2D raycastHit2D3 = Physics2D.Raycast(origin, down, distance, breakableLayer);
+		RaycastHit2D raycastHit2D4 = Physics2D.Raycast(origin, down, distance, diggableLayer);
+		RaycastHit2D raycastHit2D5 = Physics2D.Raycast(origin, down, distance, pushableLayer);
+		if (raycastHit2D.collider != null || raycastHit2D2.collider != null || raycastHit2D3.collider != null || raycastHit2D4.collider != null || raycastHit2D5.collider != null)
+		{
+			if (raycastHit2D2.collider != null)
+			{
+				if (base.gameObject.tag == "Player")
+				{
+					// The parent of this checker is reparented, so the checker must sit as a child
+					// of the player root.
+					base.transform.parent.SetParent(raycastHit2D2.transform);
+				}
+			}
+			else if (base.gameObject.tag == "Player")
+			{
+				// Unparented whenever grounded on non-platform ground or airborne, so the player
+				// stops riding the platform.
+				base.transform.parent.SetParent(null);
+			}
+			return true;
+		}
+		if (base.gameObject.tag == "Player")
+		{
+			base.transform.parent.SetParent(null);
+		}
+		return false;
+	}
+
+	private void OnDrawGizmos()
+	{
+		Gizmos.color = Color.red;
+		Gizmos.DrawLine(base.transform.position, base.transform.position + new Vector3(0f, 0f - distance, 0f));
+	}
+}

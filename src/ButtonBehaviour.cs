@@ -27,5 +27,6 @@ public class ButtonBehaviour : MonoBehaviour
     void Activate() {
         activated = true;
         spriteAnim.SetTrigger("Press");
+        eventToTrigger.Invoke();
     }
 }

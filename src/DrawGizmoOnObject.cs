@@ -25,9 +25,7 @@ public class DrawGizmoOnObject : MonoBehaviour
 				Gizmos.DrawWireCube(base.transform.position, boxSize);
 				break;
 			case GizmoType.Line:
-				// Unselected line starts at this object's position and ignores lineStart; the
-				// selected path below uses lineStart.
-				Gizmos.DrawLine(base.transform.position, lineEnd);
+				Gizmos.DrawLine(lineStart, lineEnd);
 				break;
 			case GizmoType.Circle:
 				Gizmos.DrawWireSphere(base.transform.position, circleRadius);

@@ -65,6 +65,10 @@ public class GameManagerScript : MonoBehaviour
 
 	public void TogglePause()
 	{
+		if (!canPause)
+		{
+			return;
+		}
 		switch (gameState)
 		{
 		case GameState.Active:

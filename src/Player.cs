@@ -17,6 +17,8 @@ public class Player : MonoBehaviour
 
     private void Update() {
         if (gameManager != null) {
+            coinCount = gameManager.coinAmount;
+            burgerCount = gameManager.burgerAmount;
         }
     }
 }

@@ -108,10 +108,10 @@ public class PostLevelScreen : MonoBehaviour
             enemyText.color = Color.white;
         }
 
-        // A time only counts as met when both strings parse as ints and the achieved time is
+        // A time only counts as met when both strings parse as numbers and the achieved time is
         // strictly under the target; any parse failure leaves it white.
-        if (int.TryParse(stats.timeAmount.Replace(":", "."), out int level_time)) {
-            if (int.TryParse(levelInfo.timeAmount.Replace(":", "."), out int saved_time)) {
+        if (float.TryParse(stats.timeAmount.Replace(":", "."), out float level_time)) {
+            if (float.TryParse(levelInfo.timeAmount.Replace(":", "."), out float saved_time)) {
                 if (level_time < saved_time) {
                     timeText.GetComponent<RainbowText>().enabled = true;
                     return;

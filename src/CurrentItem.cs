@@ -1,0 +1,7 @@
+public enum CurrentItem
+{
+    Boomerang,
+    Bomb,
+    Bat,
+    Pickaxe
+}

@@ -1,0 +1,6 @@
+public enum GizmoType
+{
+    Box,
+    Line,
+    Circle
+}

@@ -439,6 +439,8 @@ public class LevelTests
         Assert.True(Stat("TimeStatPanel").GetComponent<RainbowText>().enabled);
         Assert.True(Get<LevelEndController>("ContinueController").isActive);
         Assert.True(Get<Animator>("LevelEndBG").GetBool("isActive"));
+        Play("15");
+        Assert.NotEqual(Color.white, Stat("BurgerStatPanel").color);
     }
 
     [Fact]

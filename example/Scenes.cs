@@ -79,7 +79,7 @@ public static class Scenes
 
         Ground("Ground", -20, 20, 0);
         Ground("Ledge", 12, 16, 1);
-        Ground("Ground", 23, 40, 0);
+        Ground("Ground", 23, 44, 0);
         STETilemap diggable = Make("DiggableTilemap", null, 20, -2, "Ground", "Diggable").AddComponent<STETilemap>();
         for (int x = 0; x < 3; x++)
         {
@@ -90,8 +90,8 @@ public static class Scenes
         Coin(3, 0.5f);
         Coin(5, 0.5f);
         Coin(7, 0.5f);
-        Walker(14, 1.4f);
-        Door(30);
+        Walker(30, 0.4f);
+        Door(38);
     }
 
     static void BuildTitle()

@@ -14,6 +14,7 @@ namespace UnityEngine
         internal static List<Object> destroyQueue = new List<Object>();
         internal static string sceneName;
         internal static string pendingScene;
+        internal static bool building;
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -32,7 +33,9 @@ namespace UnityEngine
             destroyQueue.Clear();
             Physics2D.Reset();
             sceneName = name;
+            building = true;
             scenes[name]();
+            building = false;
             roots.ToArray().ForEach(Wake);
         }
 

@@ -116,6 +116,10 @@ namespace UnityEngine
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             components.Add(component);
+            if (component is MonoBehaviour && !Host.building && Host.InScene(this))
+            {
+                Host.Wake(this);
+            }
             return component;
         }
 

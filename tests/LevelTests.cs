@@ -271,6 +271,7 @@ public class LevelTests
     {
         Load("Level");
         BackAndForthMovement walker = Get<BackAndForthMovement>("Walker");
+        Put("Walker", 25, 0.4f);
         Play("1");
         Assert.False(walker.facingRight);
         Assert.Equal(-1, walker.transform.localScale.x);
@@ -278,7 +279,7 @@ public class LevelTests
         Assert.False(walker.facingRight);
         Play("20");
         Assert.True(walker.facingRight);
-        Assert.InRange(At("Walker").x, 12.3f, 12.7f);
+        Assert.InRange(At("Walker").x, 23.3f, 23.7f);
     }
 
     [Fact]
@@ -415,7 +416,7 @@ public class LevelTests
 
     static void ReachDoor()
     {
-        Put("Player", 28, 0.5f);
+        Put("Player", 36, 0.5f);
         Play("30 Horizontal=1");
         Assert.Contains("Fill", Get<Animator>("WipeImage").triggers);
         Assert.False(Get<PlayerMovement>("Player").canMove);

@@ -54,11 +54,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object obj)
-        {
-            return obj != null;
-        }
-
         internal Object MemberwiseCopy()
         {
             Object copy = (Object)MemberwiseClone();
@@ -145,11 +140,6 @@ namespace UnityEngine
             return found;
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         /// <summary>
         /// Deactivating stops the coroutines below; activating wakes what never woke.
         /// </summary>
@@ -179,12 +169,6 @@ namespace UnityEngine
         public GameObject gameObject;
 
         public Transform transform => gameObject.transform;
-
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
 
         public bool CompareTag(string tag)
         {

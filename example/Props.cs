@@ -58,6 +58,15 @@ public static class Props
         return collider;
     }
 
+    /// <summary>
+    /// A trigger area that tells when the player is in it.
+    /// </summary>
+    public static void PlayerChecker(GameObject obj, float width, float height)
+    {
+        Box<BoxCollider2D>(obj, width, height, true);
+        obj.AddComponent<TagChecker>().tagToCheck = "Player";
+    }
+
     public static Rigidbody2D Body(GameObject obj, bool kinematic = false)
     {
         Rigidbody2D body = obj.AddComponent<Rigidbody2D>();
@@ -282,7 +291,7 @@ public static class Props
         Box<BoxCollider2D>(chub, 0.8f, 0.8f);
         Sprite(chub);
         Make("Hand", chub, 0, 0.8f);
-        Box<BoxCollider2D>(Make("PlayerChecker", chub), 12, 4, true).gameObject.AddComponent<TagChecker>().tagToCheck = "Player";
+        PlayerChecker(Make("PlayerChecker", chub), 12, 4);
         ChubBehaviour behaviour = chub.AddComponent<ChubBehaviour>();
         behaviour.projectile = Projectile();
         behaviour.timeBetweenThrows = 1;
@@ -296,7 +305,7 @@ public static class Props
     {
         GameObject cannon = Make("RockSpitter", null, x, y);
         Sprite(cannon);
-        Box<BoxCollider2D>(Make("PlayerChecker", cannon), 8, 4, true).gameObject.AddComponent<TagChecker>().tagToCheck = "Player";
+        PlayerChecker(Make("PlayerChecker", cannon), 8, 4);
         RockSpitterBehaviour behaviour = cannon.AddComponent<RockSpitterBehaviour>();
         behaviour.projectile = Projectile();
         behaviour.shootDelay = 0.5f;
@@ -335,7 +344,7 @@ public static class Props
     public static FallingSpikeBehaviour FallingSpike(float x, float y)
     {
         GameObject spike = Make("FallingSpike", null, x, y);
-        Box<BoxCollider2D>(Make("TagChecker", spike, 0, -3), 1, 5, true).gameObject.AddComponent<TagChecker>().tagToCheck = "Player";
+        PlayerChecker(Make("TagChecker", spike, 0, -3), 1, 5);
         GameObject body = Make("Collider", spike);
         Body(body, true);
         body.AddComponent<Animator>();

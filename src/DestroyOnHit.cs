@@ -21,6 +21,7 @@ public class DestroyOnHit : MonoBehaviour
                         randNum = Random.Range(0, breakSounds.Length);
                         AudioSource.PlayClipAtPoint(breakSounds[randNum], transform.position, 1);
                         Destroy(transform.parent.gameObject);
+                        return;
                     }
                 }
             }   

@@ -54,7 +54,7 @@ public class EnemyHealth : MonoBehaviour
 
 	public void Damage(int amount)
 	{
-		if (!isInvul)
+		if (!isInvul && isAlive)
 		{
 			Object.Instantiate(dmgCanvas, base.transform.position, Quaternion.identity).GetComponent<DamageCanvas>().PopulateCanvas(amount);
 			// A hit that would bring health to zero or below goes straight to Death without
@@ -78,6 +78,7 @@ public class EnemyHealth : MonoBehaviour
 
 	private void Death()
 	{
+		isAlive = false;
 		gameManager.enemyAmount++;
 		if (dropsCoins)
 		{

@@ -24,13 +24,17 @@ public class MapPlayerMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// Walking state, footsteps and facing follow the last read input even while canMove is false,
-    /// since moveX and moveY keep their values.
+    /// While canMove is false the player stands still: no walking state or footsteps, and the
+    /// facing is kept.
     /// </summary>
     private void Update()
     {
         if (canMove) {
             Move();
+        } else {
+            moveX = 0;
+            moveY = 0;
+            rb.velocity = Vector2.zero;
         }
 
         if (moveX != 0 || moveY != 0) {

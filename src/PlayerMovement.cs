@@ -59,8 +59,8 @@ public class PlayerMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // While paused the body is made kinematic and stopped so it hangs in place; input below is
-        // still read, so reload and pause work during a pause.
+        // While paused the body is made kinematic and stopped so it hangs in place; reload and pause
+        // are still read during a pause, movement and jumping are not.
         if (GameManagerScript.gameState == GameState.Paused)
         {
             rb.isKinematic = true;
@@ -99,7 +99,7 @@ public class PlayerMovement : MonoBehaviour
             spriteHolderAnim.SetTrigger("Squish");
         }
 
-        if (canMove)
+        if (canMove && GameManagerScript.gameState != GameState.Paused)
         {
             moveX = Input.GetAxis("Horizontal");
             rb.velocity = new Vector2(moveX * moveSpeed, rb.velocity.y);

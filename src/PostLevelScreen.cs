@@ -108,10 +108,10 @@ public class PostLevelScreen : MonoBehaviour
             enemyText.color = Color.white;
         }
 
-        // A time only counts as met when both strings parse as numbers and the achieved time is
-        // strictly under the target; any parse failure leaves it white.
-        if (float.TryParse(stats.timeAmount.Replace(":", "."), out float level_time)) {
-            if (float.TryParse(levelInfo.timeAmount.Replace(":", "."), out float saved_time)) {
+        // A time only counts as met when both strings parse as minutes and seconds and the achieved
+        // time is strictly under the target; any parse failure leaves it white.
+        if (System.TimeSpan.TryParseExact(stats.timeAmount.Replace(":", "."), @"m\.s", null, out System.TimeSpan level_time)) {
+            if (System.TimeSpan.TryParseExact(levelInfo.timeAmount.Replace(":", "."), @"m\.s", null, out System.TimeSpan saved_time)) {
                 if (level_time < saved_time) {
                     timeText.GetComponent<RainbowText>().enabled = true;
                     return;

@@ -12,8 +12,8 @@ public class StoneBlockCrushBehaviour : MonoBehaviour
             {
                 if (other.collider.CompareTag("Enemy"))
                 {
-                    // 100 damage is applied per qualifying contact point, so several contacts deal
-                    // it several times.
+                    // Damage(100) is called per qualifying contact point; after the first the enemy
+                    // is dead and ignores the rest.
                     other.collider.GetComponent<EnemyHealth>().Damage(100);
                 }
                 if (other.collider.CompareTag("Player"))

@@ -101,6 +101,13 @@ public class LevelTests
         Play("1 Reload");
         Assert.True(before == null);
         Assert.NotNull(Hero);
+
+        // Paused while the title card still holds the player: it lets go during the pause.
+        Vector3 start = Hero.transform.position;
+        Play("1 Pause");
+        Play("70");
+        Play("10 Horizontal=1 Jump");
+        Assert.Equal(start.ToString(), Hero.transform.position.ToString());
     }
 
     [Fact]
@@ -430,11 +437,12 @@ public class LevelTests
     public void Job26_LevelEnd()
     {
         Level();
+        Get<LevelInfo>("LevelInfo").level.averageTime = "0:10";
         ReachDoor();
         Assert.Equal(":0/3", Stat("CoinStatPanel").text);
         Assert.Equal(":0/0", Stat("BurgerStatPanel").text);
         Assert.Equal(":0/1", Find("EnemyStatPanel").transform.Find("StatTextBG").GetComponent<TMPro.TextMeshProUGUI>().text);
-        Assert.StartsWith(":0:2/1:30", Stat("TimeStatPanel").text);
+        Assert.StartsWith(":0:2/0:10", Stat("TimeStatPanel").text);
         Assert.False(Stat("CoinStatPanel").GetComponent<RainbowText>().enabled);
         Assert.True(Stat("BurgerStatPanel").GetComponent<RainbowText>().enabled);
         Assert.True(Stat("TimeStatPanel").GetComponent<RainbowText>().enabled);

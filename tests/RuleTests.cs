@@ -69,7 +69,9 @@ public class RuleTests
         Assert.Equal(2, enemy.currentHealth);
         Play("40");
         enemy.Damage(5);
+        enemy.Damage(5);
         Assert.Equal(2, enemy.currentHealth);
+        Assert.Equal(1, Get<GameManagerScript>("GameManager").enemyAmount);
         Assert.Equal(2, Coins);
         Play("1");
         Assert.True(holder == null);

@@ -78,6 +78,14 @@ public class TitleTests
         Assert.Equal(new[] { "step2" }, AudioSource.heard);
         Play("2");
         Assert.False(Get<MapPlayerMovement>("MapPlayer").isWalking);
+
+        Play("5 Horizontal=1");
+        Get<MapPlayerMovement>("MapPlayer").canMove = false;
+        Play("1 Horizontal=1");
+        Vector3 held = At("MapPlayer");
+        Play("10 Horizontal=1");
+        Assert.Equal(held.ToString(), At("MapPlayer").ToString());
+        Assert.False(Anim(Find("MapPlayer")).GetBool("Walking"));
     }
 
     [Fact]

@@ -10,14 +10,13 @@ namespace UnityEngine
         public Vector2 velocity;
         public bool isKinematic;
         public float gravityScale = 1f;
-        public float mass = 1f;
 
         /// <summary>
         /// A force held for one of Unity's 0.02 s physics steps.
         /// </summary>
         public void AddForce(Vector2 force)
         {
-            velocity += force / mass * 0.02f;
+            velocity += force * 0.02f;
         }
     }
 

@@ -22,13 +22,13 @@ public class DrawGizmoOnObject : MonoBehaviour
 			switch (type)
 			{
 			case GizmoType.Box:
-				Gizmos.DrawWireCube(base.transform.position, boxSize);
+				Gizmos.DrawWireCube(transform.position, boxSize);
 				break;
 			case GizmoType.Line:
 				Gizmos.DrawLine(lineStart, lineEnd);
 				break;
 			case GizmoType.Circle:
-				Gizmos.DrawWireSphere(base.transform.position, circleRadius);
+				Gizmos.DrawWireSphere(transform.position, circleRadius);
 				break;
 			}
 		}
@@ -42,13 +42,13 @@ public class DrawGizmoOnObject : MonoBehaviour
 			switch (type)
 			{
 			case GizmoType.Box:
-				Gizmos.DrawWireCube(base.transform.position, boxSize);
+				Gizmos.DrawWireCube(transform.position, boxSize);
 				break;
 			case GizmoType.Line:
 				Gizmos.DrawLine(lineStart, lineEnd);
 				break;
 			case GizmoType.Circle:
-				Gizmos.DrawWireSphere(base.transform.position, circleRadius);
+				Gizmos.DrawWireSphere(transform.position, circleRadius);
 				break;
 			}
 		}

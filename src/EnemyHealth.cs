@@ -37,7 +37,7 @@ public class EnemyHealth : MonoBehaviour
 		currentHealth = maxHealth;
 		if (spriteRend == null)
 		{
-			spriteRend = base.transform.Find("Sprite").GetComponent<SpriteRenderer>();
+			spriteRend = transform.Find("Sprite").GetComponent<SpriteRenderer>();
 		}
 	}
 
@@ -56,7 +56,7 @@ public class EnemyHealth : MonoBehaviour
 	{
 		if (!isInvul && isAlive)
 		{
-			Object.Instantiate(dmgCanvas, base.transform.position, Quaternion.identity).GetComponent<DamageCanvas>().PopulateCanvas(amount);
+			Instantiate(dmgCanvas, transform.position, Quaternion.identity).GetComponent<DamageCanvas>().PopulateCanvas(amount);
 			// A hit that would bring health to zero or below goes straight to Death without
 			// changing currentHealth.
 			if (currentHealth - amount > 0)
@@ -66,7 +66,7 @@ public class EnemyHealth : MonoBehaviour
 				StartCoroutine("Flash");
 				if (hitParticles != null)
 				{
-					Object.Instantiate(hitParticles, base.transform.position, Quaternion.identity);
+					Instantiate(hitParticles, transform.position, Quaternion.identity);
 				}
 			}
 			else
@@ -84,28 +84,28 @@ public class EnemyHealth : MonoBehaviour
 		{
 			// Integer Random.Range excludes the upper bound, so at most maxCoins - 1 coins drop;
 			// minCoins equal to maxCoins gives exactly minCoins.
-			int num = Random.Range(minCoins, maxCoins);
-			for (int i = 0; i < num; i++)
+			int coinsToDrop = Random.Range(minCoins, maxCoins);
+			for (int i = 0; i < coinsToDrop; i++)
 			{
-				GameObject gameObject = Object.Instantiate(coinObject, base.transform.position, Quaternion.identity);
+				GameObject coin = Instantiate(coinObject, transform.position, Quaternion.identity);
 				float x = Random.Range(-0.5f, 0.5f);
 				float y = Random.Range(0.5f, 1f);
-				gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(x, y);
+				coin.GetComponent<Rigidbody2D>().velocity = new Vector2(x, y);
 				// Coins become dynamic here so the random velocity above actually moves them.
-				gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
+				coin.GetComponent<Rigidbody2D>().isKinematic = false;
 			}
 		}
 		// deathSounds must hold at least one clip; an empty array makes the index out of range.
 		randNum = Random.Range(0, deathSounds.Length);
-		AudioSource.PlayClipAtPoint(deathSounds[randNum], base.transform.position, 1f);
-		Object.Instantiate(deathParticles, base.transform.position, Quaternion.identity);
+		AudioSource.PlayClipAtPoint(deathSounds[randNum], transform.position, 1f);
+		Instantiate(deathParticles, transform.position, Quaternion.identity);
 		if (killParentInstead)
 		{
-			Object.Destroy(base.gameObject.transform.parent.gameObject);
+			Destroy(transform.parent.gameObject);
 		}
 		else
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 

@@ -21,7 +21,7 @@ public class EnemyProjectile : MonoBehaviour
 		// Set before Destroy because Destroy only takes effect at the end of the frame, so further
 		// collisions this frame must be ignored.
 		hit = true;
-		Object.Instantiate(breakParticles, base.transform.position, Quaternion.identity);
-		Object.Destroy(base.gameObject);
+		Instantiate(breakParticles, transform.position, Quaternion.identity);
+		Destroy(gameObject);
 	}
 }

@@ -15,9 +15,9 @@ public class FallingSpikeBehaviour : MonoBehaviour
 
 	private void Start()
 	{
-		tagCheck = base.transform.Find("TagChecker").GetComponent<TagChecker>();
-		rb = base.transform.Find("Collider").GetComponent<Rigidbody2D>();
-		spikeAnim = base.transform.Find("Collider").GetComponent<Animator>();
+		tagCheck = transform.Find("TagChecker").GetComponent<TagChecker>();
+		rb = transform.Find("Collider").GetComponent<Rigidbody2D>();
+		spikeAnim = transform.Find("Collider").GetComponent<Animator>();
 	}
 
 	private void Update()

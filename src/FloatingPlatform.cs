@@ -28,16 +28,16 @@ public class FloatingPlatform : MonoBehaviour
 		case Direction.Up:
 			// Endpoints are recomputed from this transform every frame, so moving the parent moves
 			// the whole path; z is forced to 0.
-			endLocation = new Vector3(base.transform.position.x, base.transform.position.y + distanceToMove, 0f);
+			endLocation = new Vector3(transform.position.x, transform.position.y + distanceToMove, 0f);
 			break;
 		case Direction.Down:
-			endLocation = new Vector3(base.transform.position.x, base.transform.position.y - distanceToMove, 0f);
+			endLocation = new Vector3(transform.position.x, transform.position.y - distanceToMove, 0f);
 			break;
 		case Direction.Left:
-			endLocation = new Vector3(base.transform.position.x - distanceToMove, base.transform.position.y, 0f);
+			endLocation = new Vector3(transform.position.x - distanceToMove, transform.position.y, 0f);
 			break;
 		case Direction.Right:
-			endLocation = new Vector3(base.transform.position.x + distanceToMove, base.transform.position.y, 0f);
+			endLocation = new Vector3(transform.position.x + distanceToMove, transform.position.y, 0f);
 			break;
 		}
 		if (!reverse)
@@ -61,8 +61,8 @@ public class FloatingPlatform : MonoBehaviour
 		}
 		else
 		{
-			movingCollider.transform.position = Vector3.MoveTowards(movingCollider.transform.position, base.transform.position, speed * Time.deltaTime);
-			if (Vector3.Distance(movingCollider.transform.position, base.transform.position) < 0.1f)
+			movingCollider.transform.position = Vector3.MoveTowards(movingCollider.transform.position, transform.position, speed * Time.deltaTime);
+			if (Vector3.Distance(movingCollider.transform.position, transform.position) < 0.1f)
 			{
 				if (pauseBetween)
 				{
@@ -82,16 +82,16 @@ public class FloatingPlatform : MonoBehaviour
 		switch (directionToMove)
 		{
 		case Direction.Up:
-			Gizmos.DrawLine(base.transform.position, new Vector3(base.transform.position.x, base.transform.position.y + distanceToMove, 0f));
+			Gizmos.DrawLine(transform.position, new Vector3(transform.position.x, transform.position.y + distanceToMove, 0f));
 			break;
 		case Direction.Down:
-			Gizmos.DrawLine(base.transform.position, new Vector3(base.transform.position.x, base.transform.position.y - distanceToMove, 0f));
+			Gizmos.DrawLine(transform.position, new Vector3(transform.position.x, transform.position.y - distanceToMove, 0f));
 			break;
 		case Direction.Left:
-			Gizmos.DrawLine(base.transform.position, new Vector3(base.transform.position.x - distanceToMove, base.transform.position.y, 0f));
+			Gizmos.DrawLine(transform.position, new Vector3(transform.position.x - distanceToMove, transform.position.y, 0f));
 			break;
 		case Direction.Right:
-			Gizmos.DrawLine(base.transform.position, new Vector3(base.transform.position.x + distanceToMove, base.transform.position.y, 0f));
+			Gizmos.DrawLine(transform.position, new Vector3(transform.position.x + distanceToMove, transform.position.y, 0f));
 			break;
 		}
 	}

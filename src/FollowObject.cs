@@ -18,7 +18,7 @@ public class FollowObject : MonoBehaviour
 			newPos = target.position + offset;
 			// Lerp with speed * deltaTime gives frame-rate-dependent easing; a factor of 1 or more
 			// snaps straight to the target.
-			base.transform.position = Vector3.Lerp(base.transform.position, newPos, speed * Time.deltaTime);
+			transform.position = Vector3.Lerp(transform.position, newPos, speed * Time.deltaTime);
 		}
 	}
 }

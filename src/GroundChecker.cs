@@ -21,7 +21,7 @@ public class GroundChecker : MonoBehaviour
 
 	private bool IsGrounded()
 	{
-		Vector2 origin = base.transform.position;
+		Vector2 origin = transform.position;
 		Vector2 down = Vector2.down;
 		// Separate casts per mask let platform hits be told apart; each finds only the first hit
 		// within distance.
@@ -34,24 +34,24 @@ public class GroundChecker : MonoBehaviour
 		{
 			if (raycastHit2D2.collider != null)
 			{
-				if (base.gameObject.tag == "Player")
+				if (gameObject.tag == "Player")
 				{
 					// The parent of this checker is reparented, so the checker must sit as a child
 					// of the player root.
-					base.transform.parent.SetParent(raycastHit2D2.transform);
+					transform.parent.SetParent(raycastHit2D2.transform);
 				}
 			}
-			else if (base.gameObject.tag == "Player")
+			else if (gameObject.tag == "Player")
 			{
 				// Unparented whenever grounded on non-platform ground or airborne, so the player
 				// stops riding the platform.
-				base.transform.parent.SetParent(null);
+				transform.parent.SetParent(null);
 			}
 			return true;
 		}
-		if (base.gameObject.tag == "Player")
+		if (gameObject.tag == "Player")
 		{
-			base.transform.parent.SetParent(null);
+			transform.parent.SetParent(null);
 		}
 		return false;
 	}
@@ -59,6 +59,6 @@ public class GroundChecker : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.red;
-		Gizmos.DrawLine(base.transform.position, base.transform.position + new Vector3(0f, 0f - distance, 0f));
+		Gizmos.DrawLine(transform.position, transform.position + new Vector3(0f, 0f - distance, 0f));
 	}
 }

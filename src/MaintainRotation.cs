@@ -9,13 +9,13 @@ public class MaintainRotation : MonoBehaviour
 
 	private void Start()
 	{
-		initialRotation = base.transform.eulerAngles;
+		initialRotation = transform.eulerAngles;
 	}
 
 	private void LateUpdate()
 	{
 		// LateUpdate runs after other updates have rotated the parent, so this rotation wins each
 		// frame.
-		base.transform.eulerAngles = initialRotation;
+		transform.eulerAngles = initialRotation;
 	}
 }

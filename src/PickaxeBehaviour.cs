@@ -71,13 +71,12 @@ public class PickaxeBehaviour : MonoBehaviour
 	/// </summary>
 	public void CheckForHit()
 	{
-		GameObject[] array = pickColliders;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject pickCollider in pickColliders)
 		{
-			if (Physics2D.OverlapCircle(gameObject.transform.position, radius, layerToDig) != null)
+			if (Physics2D.OverlapCircle(pickCollider.transform.position, radius, layerToDig) != null)
 			{
 				Debug.Log("Hit diggable ground");
-				DestroyBlock(gameObject.transform.position);
+				DestroyBlock(pickCollider.transform.position);
 			}
 			else
 			{
@@ -96,8 +95,8 @@ public class PickaxeBehaviour : MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		// breakSounds must not be empty, or indexing throws.
 		randNum = Random.Range(0, breakSounds.Length);
-		AudioSource.PlayClipAtPoint(breakSounds[randNum], base.transform.position, 1f);
-		Object.Instantiate(hitParticles, TilemapUtils.GetTileCenterPosition(diggableTilemap, pos), Quaternion.identity);
+		AudioSource.PlayClipAtPoint(breakSounds[randNum], transform.position, 1f);
+		Instantiate(hitParticles, TilemapUtils.GetTileCenterPosition(diggableTilemap, pos), Quaternion.identity);
 		// Position is snapped to the tile centre so Erase removes the tile containing the collider
 		// point.
 		diggableTilemap.Erase(TilemapUtils.GetTileCenterPosition(diggableTilemap, pos));
@@ -108,10 +107,9 @@ public class PickaxeBehaviour : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.red;
-		GameObject[] array = pickColliders;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject pickCollider in pickColliders)
 		{
-			Gizmos.DrawWireSphere(gameObject.transform.position, radius);
+			Gizmos.DrawWireSphere(pickCollider.transform.position, radius);
 		}
 	}
 }

@@ -32,6 +32,6 @@ public class PlayerAttack : MonoBehaviour
 	private IEnumerator KillSelf()
 	{
 		yield return new WaitForSeconds(lifeTime);
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 }

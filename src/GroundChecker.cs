@@ -25,20 +25,20 @@ public class GroundChecker : MonoBehaviour
 		Vector2 down = Vector2.down;
 		// Separate casts per mask let platform hits be told apart; each finds only the first hit
 		// within distance.
-		RaycastHit2D raycastHit2D = Physics2D.Raycast(origin, down, distance, tagToCheck);
-		RaycastHit2D raycastHit2D2 = Physics2D.Raycast(origin, down, distance, platformLayer);
-		RaycastHit2D raycastHit2D3 = Physics2D.Raycast(origin, down, distance, breakableLayer);
-		RaycastHit2D raycastHit2D4 = Physics2D.Raycast(origin, down, distance, diggableLayer);
-		RaycastHit2D raycastHit2D5 = Physics2D.Raycast(origin, down, distance, pushableLayer);
-		if (raycastHit2D.collider != null || raycastHit2D2.collider != null || raycastHit2D3.collider != null || raycastHit2D4.collider != null || raycastHit2D5.collider != null)
+		RaycastHit2D groundHit = Physics2D.Raycast(origin, down, distance, tagToCheck);
+		RaycastHit2D platformHit = Physics2D.Raycast(origin, down, distance, platformLayer);
+		RaycastHit2D breakableHit = Physics2D.Raycast(origin, down, distance, breakableLayer);
+		RaycastHit2D diggableHit = Physics2D.Raycast(origin, down, distance, diggableLayer);
+		RaycastHit2D pushableHit = Physics2D.Raycast(origin, down, distance, pushableLayer);
+		if (groundHit.collider != null || platformHit.collider != null || breakableHit.collider != null || diggableHit.collider != null || pushableHit.collider != null)
 		{
-			if (raycastHit2D2.collider != null)
+			if (platformHit.collider != null)
 			{
 				if (gameObject.tag == "Player")
 				{
 					// The parent of this checker is reparented, so the checker must sit as a child
 					// of the player root.
-					transform.parent.SetParent(raycastHit2D2.transform);
+					transform.parent.SetParent(platformHit.transform);
 				}
 			}
 			else if (gameObject.tag == "Player")
@@ -59,6 +59,6 @@ public class GroundChecker : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.red;
-		Gizmos.DrawLine(transform.position, transform.position + new Vector3(0f, 0f - distance, 0f));
+		Gizmos.DrawLine(transform.position, transform.position + new Vector3(0f, -distance, 0f));
 	}
 }

@@ -45,8 +45,8 @@ public class PickaxeBehaviour : MonoBehaviour
 			}
 			if (moveY < 0f)
 			{
-				// (0 - moveY) is positive here, so the result is -90 for moveY -1.
-				arrowCursorHolder.transform.eulerAngles = new Vector3(0f, 0f, (0f - moveY) * -90f);
+				// -moveY is positive here, so the result is -90 for moveY -1.
+				arrowCursorHolder.transform.eulerAngles = new Vector3(0f, 0f, -moveY * -90f);
 			}
 		}
 		else
@@ -61,7 +61,7 @@ public class PickaxeBehaviour : MonoBehaviour
 			}
 			if (moveY < 0f)
 			{
-				arrowCursorHolder.transform.eulerAngles = new Vector3(0f, 0f, (0f - moveY) * 90f);
+				arrowCursorHolder.transform.eulerAngles = new Vector3(0f, 0f, -moveY * 90f);
 			}
 		}
 	}

@@ -30,10 +30,8 @@ public class BoomerangBehaviour : MonoBehaviour
             rb.velocity = newPos * speed;
         } else {
             if (playerFaceRight) {
-                Vector2 newPos = (transform.position - player.transform.position).normalized;
                 rb.velocity = new Vector2(1 * speed, 0);
             } else {
-                Vector2 newPos = (transform.position - player.transform.position).normalized * -1;
                 rb.velocity = new Vector2(-1 * speed, 0);
             }
         }

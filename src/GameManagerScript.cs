@@ -57,8 +57,7 @@ public class GameManagerScript : MonoBehaviour
 			minutes += 1f;
 			rawTime = 0f;
 		}
-		string text = minutes + ":" + seconds;
-		convertedTime = text;
+		convertedTime = minutes + ":" + seconds;
 		// minutes and seconds are whole floats, so normally no dot is present.
 		timeAmount = convertedTime.Replace(".", ":");
 	}

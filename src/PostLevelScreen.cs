@@ -66,9 +66,8 @@ public class PostLevelScreen : MonoBehaviour
         coinText.text = divider + stats.coinAmount.ToString() + "/" + levelInfo.coinCount;
         burgerText.text = divider + stats.burgerAmount.ToString() + "/" + levelInfo.burgerCount;
         enemyText.text = divider + stats.enemyAmount.ToString() + "/" + levelInfo.enemyCount;
-        string temp = divider + stats.timeAmount.ToString() + "/" + levelInfo.timeAmount;
         // Dots in the time text are shown as colons.
-        timeText.text = temp.Replace(".", ":");
+        timeText.text = (divider + stats.timeAmount.ToString() + "/" + levelInfo.timeAmount).Replace(".", ":");
 
         // The background copies mirror the foreground text so both layers always match.
         coinBG.text = coinText.text;
@@ -110,8 +109,8 @@ public class PostLevelScreen : MonoBehaviour
 
         // A time only counts as met when both strings parse as minutes and seconds and the achieved
         // time is strictly under the target; any parse failure leaves it white.
-        if (System.TimeSpan.TryParseExact(stats.timeAmount.Replace(":", "."), @"m\.s", null, out System.TimeSpan level_time)) {
-            if (System.TimeSpan.TryParseExact(levelInfo.timeAmount.Replace(":", "."), @"m\.s", null, out System.TimeSpan saved_time)) {
+        if (TimeSpan.TryParseExact(stats.timeAmount.Replace(":", "."), @"m\.s", null, out TimeSpan level_time)) {
+            if (TimeSpan.TryParseExact(levelInfo.timeAmount.Replace(":", "."), @"m\.s", null, out TimeSpan saved_time)) {
                 if (level_time < saved_time) {
                     timeText.GetComponent<RainbowText>().enabled = true;
                     return;

@@ -20,15 +20,15 @@ public class TitleController : MonoBehaviour
     void Update()
     {
         // A null index means nothing is selected, and input is ignored.
-        int? val = guiController.GetCurrentIndex();
-        if (isActive && val != null)
+        int? currentIndex = guiController.GetCurrentIndex();
+        if (isActive && currentIndex != null)
         {
             if (Input.GetButtonDown("Fire"))
             {
                 AudioSource.PlayClipAtPoint(confirmSound, Camera.main.transform.position, 1);
                 // Index 0 opens the map and disables both this and the menu; index 2 quits; other
                 // indices do nothing.
-                switch (val)
+                switch (currentIndex)
                 {
                     case 0:
                         titleAnim.SetBool("OnScreen", false);
